@@ -887,13 +887,12 @@ public class GameingController : MonoBehaviour {
                     PlayerData temp = playerList[index];
                     // The score gain is truncated to int, so a short pause can add 0.
                     int npcAddScore = (int)(addScore(temp.go.transform.GetChild(0).GetComponent<NPC>().AI, (float)deltaTime));
-                    ResetSize(temp);
                     temp.score += npcAddScore;
+                    ResetSize(temp);
                     playerList[index] = temp;
                 }
             }
-            // Above about 30 units NPC kills rise by a random amount from the same score table.
-            // Above 90 units this happens again.
+            // Above about 30 units NPC kills rise by addKill(AI). Above 90 units this happens again.
             if (deltaTime > 30)
             {
                 for (int i = 1; i < 15; i++)
@@ -901,7 +900,7 @@ public class GameingController : MonoBehaviour {
                     int index = GetNpcIndex(i);
                     //更换时间数据
                     PlayerData temp = playerList[index];
-                    temp.killNumber += (int)(addScore(temp.go.transform.GetChild(0).GetComponent<NPC>().AI, (float)deltaTime));
+                    temp.killNumber += (int)(addKill(temp.go.transform.GetChild(0).GetComponent<NPC>().AI));
                     playerList[index] = temp;
                 }
             }
@@ -912,7 +911,7 @@ public class GameingController : MonoBehaviour {
                     int index = GetNpcIndex(i);
                     //更换时间数据
                     PlayerData temp = playerList[index];
-                    temp.killNumber += (int)(addScore(temp.go.transform.GetChild(0).GetComponent<NPC>().AI, (float)deltaTime));
+                    temp.killNumber += (int)(addKill(temp.go.transform.GetChild(0).GetComponent<NPC>().AI));
                     playerList[index] = temp;
                 }
             }
@@ -933,6 +932,8 @@ public class GameingController : MonoBehaviour {
 
                 uis.rank.gameObject.SetActive(false);
                 uis.KillImage.SetActive(false);
+                uis.Exit.gameObject.GetComponent<Image>().enabled = false;
+                uis.Timer.transform.parent.gameObject.SetActive(false);
 
                 foreach (var player in playerList)
                 {

@@ -33,6 +33,20 @@ public static class Match
         return typeof(GameingController).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
     }
 
+    //切到后台units个单位（一天的几分之一×100000）后回来：把记下的切出时间往前移
+    public static void Away(double units)
+    {
+        Program.Do("pause");
+        Field("dateTime").SetValue(Loader.game, DateTime.Now.AddDays(-units / 100000));
+        Program.Do("resume");
+    }
+
+    //级别lv的需求分数
+    public static float Need(int lv)
+    {
+        return 5 * ((float)Math.Pow(2, lv) - lv) - 1;
+    }
+
     public static Transform Ui(string path)
     {
         Transform t = GameObject.Find("TempCanvas").transform;
