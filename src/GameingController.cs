@@ -287,19 +287,21 @@ public class GameingController : MonoBehaviour {
         float lastscore = score - addPoint;//上一个分数
         int lv = 0;//级别
         float needScore = 0;//需求分数
+        float lastNeedScore = 0;//上一级的需求分数
         int a = 5;
         // Levels follow needScore = 5*(2^lv - lv) - 1: lv1=4, lv2=9, lv3=24, lv4=59. A score of 10
         // stops at lv3. A score of 0 skips the loop and leaves lv at 0.
         while (score > needScore)
         {
             lv++;
+            lastNeedScore = needScore;
             needScore = a * (Mathf.Pow(2, lv) - lv) - 1;//从0开始
 
         }
 
-        // Growing is called only when the score before this gain was at or below the threshold of
-        // the level just reached.
-        if (lastscore <= needScore) {
+        // Growing is called only on a level-up: when the score before this gain was at or below the
+        // threshold of the level below the one just reached.
+        if (lastscore <= lastNeedScore) {
             NPC np = player.go.transform.GetChild(0).GetComponent<NPC>();
             if (np == null)
             {
@@ -718,7 +720,7 @@ public class GameingController : MonoBehaviour {
     //自身死亡复活
     public void NpcReborn(int RebornPlayerId)
     {
-        // A copy of the entry is passed. The coroutine writes it back after 10 s.
+        // A copy of the entry is passed; after 10 s the coroutine reads it again and writes it back.
         StartCoroutine(NpcRebornCor(playerList[GetNpcIndex(RebornPlayerId)]));
     }
 
@@ -726,6 +728,9 @@ public class GameingController : MonoBehaviour {
     IEnumerator NpcRebornCor(PlayerData player)
     {
         yield return new WaitForSeconds(10);
+        //取当前数据，连杀清零
+        player = playerList[GetNpcIndex(player.id)];
+        player.combo = 0;
         // The NPC reappears only after 10 s.
         player.go.SetActive(true);
 
@@ -801,6 +806,8 @@ public class GameingController : MonoBehaviour {
             yield return new WaitForSeconds(1);
         }
 
+        //排序后结算：短暂切后台的补算没有排序
+        ShowRank();
         Middleware.GameOver(playerList, GetNpcIndex(0), useNoClearReborn);
 
         uis.rank.gameObject.SetActive(false);
@@ -870,6 +877,11 @@ public class GameingController : MonoBehaviour {
         }
         else
         {
+            //比赛未开始（启动时的这条消息）或已结束时不补算
+            if (time <= 0)
+            {
+                return;
+            }
             //恢复游戏时的时间差
             deltaTime = DateTime.Now.ToOADate() - dateTime.ToOADate();
             //扩大倍数

@@ -9,7 +9,7 @@ namespace UnityEngine
         internal const int frameRate = 60;
         public static int frameCount;
 
-        //宿主：推进游戏时间，至少一帧。每帧：Start、Update、协程、补间、LateUpdate
+        //宿主：推进游戏时间，至少一帧。每帧：OnApplicationPause(false)（引擎在脚本启动时发）、Start、Update、协程、补间、LateUpdate
         public static void Advance(float seconds)
         {
             int frames = Math.Max(1, (int)Math.Round(seconds * frameRate));
@@ -22,6 +22,7 @@ namespace UnityEngine
                     if (!behaviour.started && behaviour.enabled)
                     {
                         behaviour.started = true;
+                        behaviour.Send("OnApplicationPause", false);
                         behaviour.Send("Start");
                     }
                 }

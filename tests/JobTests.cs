@@ -189,7 +189,7 @@ public class JobTests
     [Fact]
     public void MatchEndsAfter180Seconds()
     {
-        Match.Load();
+        GameingController game = Match.Load();
         Program.Do("wait 170");
         Program.Do("eat-build 3");
         Program.Do("wait 10");
@@ -204,6 +204,10 @@ public class JobTests
         //协程停了：吃掉的建筑不再回来
         Program.Do("wait 30");
         Assert.Null(GameObject.Find("building0"));
+        //结束后从后台回来：不补算，不再结算
+        Match.Away(40);
+        Assert.Contains("GameOver/Rank: 1\nGameOver/Name: 你\nGameOver/Score: 3亿吨\n", Program.Screen());
+        Assert.Equal(0, game.time);
     }
 
     [Fact]

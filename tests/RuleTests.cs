@@ -74,6 +74,9 @@ public class RuleTests
         Assert.All(Match.Players(), p => Assert.Equal(0, p.killNumber));
         Assert.True(Match.Players().Where(p => p.id > 0).Sum(p => p.score) > 0);
         Assert.Equal(169, game.time);
+        //结算按补算后的分数排名
+        Program.Do("wait 170");
+        Assert.DoesNotContain("GameOver/Rank: 1\n", Program.Screen());
     }
 
     [Fact]
