@@ -106,7 +106,6 @@ public class GameingController : MonoBehaviour {
         uis.KillImageText = uis.KillImage.transform.Find("Text").GetComponent<Text>();
         uis.killerImage = uis.KillImage.transform.Find("A").GetComponent<Image>();
         uis.viktimImage = uis.KillImage.transform.Find("B").GetComponent<Image>();
-        uis.KillImageText = uis.KillImage.transform.Find("Text").GetComponent<Text>();
         uis.comboImg = uis.KillImage.transform.Find("Combo");
         //重生面板
         uis.Reborn = uis.canvas.transform.Find("RebornView").gameObject;
