@@ -269,8 +269,7 @@ public class GameingController : MonoBehaviour {
         }
 
         // With no queued name left, a generated one of 2 to 7 characters is used.
-        string name = Tool.GenerateCheckCode(UnityEngine.Random.Range(2, 8));
-        return name;
+        return Tool.GenerateCheckCode(UnityEngine.Random.Range(2, 8));
     }
     //获得随机点
     public Vector3 GetRandomPointInMap()
@@ -451,8 +450,7 @@ public class GameingController : MonoBehaviour {
         //关闭popf//懒得摆放物品了。
         uis.Reborn.SetActive(false);
         //挖洞，重生
-        Transform holeTransform = MainPlayer.go.transform.Find("hole");
-        holeTransform.gameObject.SetActive(true);
+        MainPlayer.go.transform.Find("hole").gameObject.SetActive(true);
         MainPlayer.go.transform.position = GetRandomPointInMap();
         // Both children are recentred on the new parent position.
         MainPlayer.go.transform.GetChild(0).transform.localPosition = Vector3.zero;
@@ -467,8 +465,7 @@ public class GameingController : MonoBehaviour {
         //关闭popf//懒得摆放物品了。
         uis.Reborn.SetActive(false);
         //挖洞，重生
-        Transform holeTransform = MainPlayer.go.transform.Find("hole");
-        holeTransform.gameObject.SetActive(true);
+        MainPlayer.go.transform.Find("hole").gameObject.SetActive(true);
         MainPlayer.go.transform.position = GetRandomPointInMap();
         MainPlayer.go.transform.GetChild(0).transform.localPosition = Vector3.zero;
         MainPlayer.go.transform.GetChild(1).transform.localPosition = Vector3.zero;
@@ -630,8 +627,7 @@ public class GameingController : MonoBehaviour {
         nPCPlayerData.go = Instantiate(Resources.Load("Games/blackHole/NPC/0" + a)) as GameObject;
         nPCPlayerData.go.transform.position = GetRandomPointInMap();
         //entity 数据
-        NPC npcData = nPCPlayerData.go.transform.GetChild(0).gameObject.GetComponent<NPC>();
-        nPCPlayerData.npcScript = npcData;
+        nPCPlayerData.npcScript = nPCPlayerData.go.transform.GetChild(0).gameObject.GetComponent<NPC>();
         nPCPlayerData.npcScript.AI = AI;
         nPCPlayerData.npcScript.Lv = 1;
         // Ids equal the list position at creation: the player is 0 and NPCs are 1 to 14. This
