@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-//工作所依赖的规则
+//功能所依赖的规则
 public class RuleTests
 {
     [Fact]

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-//每个工作一个测试（../shared/JOBS.md），通过示例宿主驱动
-public class JobTests
+//每个功能一个测试，通过示例宿主驱动
+public class FeatureTests
 {
     [Fact]
     public void LoadingTheSceneStartsAMatch()
